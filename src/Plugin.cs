@@ -29,7 +29,7 @@ namespace DisableHalfItems
         }
 
         internal static bool IsDebuff(BuffDef def) =>
-            def && def == RoR2.DLC2Content.Buffs.DisableAllSkills;
+            def && def == DLC2Content.Buffs.DisableAllSkills;
     }
 
     [HarmonyPatch(typeof(CharacterBody), "OnBuffFirstStackGained")]
