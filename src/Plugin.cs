@@ -98,10 +98,10 @@ namespace DisableHalfItems
             }
 
             // Rounded up.
-            int count = Mathf.CeilToInt(owned.Count * Mathf.Clamp01(Plugin.Fraction.Value) - 0.0001f);
             // Clamp01 keeps the count between 0 and the number of eligible types. Example: 5 types
             // at 0.5 gives 2.5, so 3 are disabled. The tiny subtraction stops a product that
             // should be exactly 2.0 but comes out as 2.0000001 from rounding up to 3.
+            int count = Mathf.CeilToInt(owned.Count * Mathf.Clamp01(Plugin.Fraction.Value) - 0.0001f);
             for (int n = 0; n < count && owned.Count > 0; n++)
             {
                 int at = Random.Range(0, owned.Count);
